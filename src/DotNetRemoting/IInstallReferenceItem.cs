@@ -13,6 +13,6 @@ namespace DotNetRemoting
     /// PreserveSig returns the HRESULT as an int instead of throwing.
     /// </summary>
     [PreserveSig]
-    int GetReference(out IntPtr pRefData, int flags, IntPtr pvReserced);
+    int GetReference(out IntPtr pRefData, int flags, IntPtr pvReserved);
   }
 }
