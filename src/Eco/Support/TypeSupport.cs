@@ -120,8 +120,7 @@ namespace Eco.Support
         // Look in likely places first...
         foreach (Assembly cachedAssembly in likelyAssemblies.Values)
         {
-          Assembly asm = cachedAssembly;
-          type = GetTypeFromAssembly(asm, typeName,null,null);
+          type = GetTypeFromAssembly(cachedAssembly, typeName,null,null);
           if (type != null)
             break;
         }
@@ -134,9 +133,8 @@ namespace Eco.Support
           Queue<Assembly> ecoQueue = new Queue<Assembly>();
           Queue<AssemblyName> asmNameQueue = new Queue<AssemblyName>();
 
-          foreach (Assembly asmCand in AppDomain.CurrentDomain.GetAssemblies())
+          foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
           {
-            Assembly asm = asmCand;
             EnqueueAssembly(asm, queue, ecoQueue, queuedAssemblies);
           }
 
@@ -148,11 +146,10 @@ namespace Eco.Support
             while ((ecoQueue.Count == 0) && (queue.Count == 0) && (asmNameQueue.Count > 0))
             {
               AssemblyName asmName = asmNameQueue.Dequeue();
-              Assembly asm = null;
               try
               {
                 // Just load it into the domain if it hasn't already been done for us...
-                asm = Assembly.Load(asmName);
+                Assembly asm = Assembly.Load(asmName);
                 EnqueueAssembly(asm, queue, ecoQueue, queuedAssemblies);
               }
               catch
